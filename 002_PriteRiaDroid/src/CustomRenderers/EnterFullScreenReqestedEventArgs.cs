@@ -1,0 +1,18 @@
+using Android.Views;
+using System;
+
+namespace PriteRia.Droid.CustomRenderers
+{
+    /// <summary>
+    /// Carries the native view the web page asks to show full screen.
+    /// </summary>
+    public class EnterFullScreenReqestedEventArgs : EventArgs
+    {
+        public View View { get; }
+
+        public EnterFullScreenReqestedEventArgs(View view)
+        {
+            View = view;
+        }
+    }
+}
