@@ -66,11 +66,12 @@ public class AppTests
     }
 
     [Theory]
-    [InlineData("https://shop.example/files/catalog.pdf", true, "browser: https://shop.example/files/catalog.pdf")]
+    [InlineData("https://shop.example/files/Catalog.PDF", true, "browser: https://shop.example/files/Catalog.PDF")]
     [InlineData("instagram://user?username=shop", true, "alert: امکان اجرای اینستاگرام وجود ندارد")]
     [InlineData("tg://resolve?domain=shop", true, "alert: امکان اجرای تلگرام وجود ندارد")]
     [InlineData("mailto:info@shop.example", true, "alert: امکان اجرای برنامه ایمیل وجود ندارد")]
     [InlineData("https://shop.example/product/12", false, "")]
+    [InlineData("https://shop.example/about.php", false, "")]
     public void LinksOpenOutsideOrLoad(string url, bool cancelled, string printed)
     {
         Load(WebNavigationResult.Success);
@@ -83,7 +84,7 @@ public class AppTests
 
         Assert.Equal(cancelled, navigating.Cancel);
         Assert.Equal(printed, output.ToString().Trim());
-        Assert.True(Shown("loading"));
+        Assert.Equal(!cancelled, Shown("loading"));
         Assert.True(Shown("WebViewBox"));
     }
 

@@ -19,12 +19,12 @@ namespace PriteRia
             loading.IsVisible = true;
 
             var url = e.Url.ToLower();
-            var uri = new Uri(url);
+            var uri = new Uri(e.Url);
 
-            var ext = Path.GetExtension(uri.AbsolutePath);
+            var ext = Path.GetExtension(uri.AbsolutePath).ToLower();
 
             if (url.StartsWith("http") && ext.Length > 0 &&
-                ext[0] == '.')
+                ext[0] == '.' && Array.IndexOf(new[] { ".htm", ".html", ".php", ".asp", ".aspx", ".jsp" }, ext) < 0)
             {
                 try
                 {
@@ -56,6 +56,7 @@ namespace PriteRia
                 }
                 e.Cancel = true;
             }
+            loading.IsVisible = !e.Cancel;
         }
 
         private void BtnRetry_Clicked(object sender, EventArgs e)
