@@ -47,7 +47,7 @@ namespace PriteRia.Droid.CustomRenderers
             return client;
         }
         
-        private void OnEnterFullScreenRequested(object sender, EnterFullScreenReqestedEventArgs e)
+        private void OnEnterFullScreenRequested(object sender, EnterFullScreenRequestedEventArgs e)
         {
             // Orientation changes only when the command exists and accepts the request, keeping
             // rotation in step with the shared view.

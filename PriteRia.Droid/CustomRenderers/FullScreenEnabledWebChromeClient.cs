@@ -7,7 +7,7 @@ namespace PriteRia.Droid.CustomRenderers
 {
     public class FullScreenEnabledWebChromeClient : FormsWebChromeClient
     {
-        public event EventHandler<EnterFullScreenReqestedEventArgs> EnterFullScreenRequested;
+        public event EventHandler<EnterFullScreenRequestedEventArgs> EnterFullScreenRequested;
 
         public event EventHandler ExitFullScreenRequested;
 
@@ -16,7 +16,7 @@ namespace PriteRia.Droid.CustomRenderers
         /// </summary>
         public override void OnShowCustomView(View view, WebChromeClient.ICustomViewCallback callback)
         {
-            EnterFullScreenRequested?.Invoke(this, new EnterFullScreenReqestedEventArgs(view));
+            EnterFullScreenRequested?.Invoke(this, new EnterFullScreenRequestedEventArgs(view));
         }
 
         public override void OnHideCustomView()

@@ -6,11 +6,11 @@ namespace PriteRia.Droid.CustomRenderers
     /// <summary>
     /// Carries the native view the web page asks to show full screen.
     /// </summary>
-    public class EnterFullScreenReqestedEventArgs : EventArgs
+    public class EnterFullScreenRequestedEventArgs : EventArgs
     {
         public View View { get; }
 
-        public EnterFullScreenReqestedEventArgs(View view)
+        public EnterFullScreenRequestedEventArgs(View view)
         {
             View = view;
         }
