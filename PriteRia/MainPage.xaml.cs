@@ -75,9 +75,8 @@ namespace PriteRia
         /// </summary>
         private void DravoraWebView_Navigated(object sender, WebNavigatedEventArgs e)
         {
-            // The result enum name is compared in lower case, so Success gives true and Failure,
-            // Timeout or Cancel give false.
-            bool res = e.Result.ToString().ToLower() == "success";
+            // Only Success counts; Failure, Timeout or Cancel give false.
+            bool res = e.Result == WebNavigationResult.Success;
 
             BoxMessage.IsVisible = !res;
             WebViewBox.IsVisible = res;
